@@ -1,0 +1,3 @@
+CREATE TABLE tbl_User (userID INTEGER PRIMARY KEY AUTOINCREMENT, FName TEXT, LName TEXT, SecQuestion TEXT, SecAnswer TEXT, IDNumber TEXT);
+CREATE TABLE tbl_Credantials (userID INTEGER PRIMARY KEY AUTOINCREMENT, _username TEXT, _password TEXT);
+CREATE TABLE tbl_Contact (RecNumber INTEGER PRIMARY KEY AUTOINCREMENT, userID INTEGER, FName TEXT, LName TEXT, PhoneH TEXT, PhoneW TEXT, Cell TEXT, Webpage TEXT, Email TEXT, Fax TEXT, StreetAdd TEXT, City TEXT, Code TEXT, Catagory TEXT);
