@@ -104,6 +104,30 @@ namespace DataAccesLayer
         }
 
         /// <summary>
+        /// This method saves a user's feedback to the Database
+        /// </summary>
+        /// <param name="comment">The feedback text</param>
+        public void addFeedback(string comment)
+        {
+            using (OleDbConnection con = new OleDbConnection(connString))
+            {
+                OleDbCommand command = new OleDbCommand("INSERT INTO tbl_Feedback(Comment) VALUES(@comment)", con);
+                try
+                {
+                    command.Parameters.Add(new OleDbParameter("@comment", comment));
+                    command.Parameters["@comment"].Value = comment;
+
+                    con.Open();
+                    command.ExecuteNonQuery();
+                }
+                catch (Exception ex)
+                {
+                    throw new ApplicationException(ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
         /// This Allows a user to add a new record to the Database
         /// </summary>
         /// <param name="userID">ID of the user the contact belongs to</param>
