@@ -59,7 +59,7 @@ namespace QuickPhoneBook
                     //BUSINESS LAYER METHOD FOR ADDING NEW CONTACT
                     DataAccesLayer.BusinessLayer _businessLayer = new DataAccesLayer.BusinessLayer();
                     //Insert new contact
-                    _businessLayer.addNewContact(Convert.ToInt32(_PasseduserID), txtName.Text, txtSurname.Text, txtPhoneWork.Text, txtPhoneHome.Text, txtCell.Text, txtEmail.Text, txtFax.Text, txtWebPage.Text, txtStreet.Text, txtCity.Text, txtCode.Text, catagory);
+                    _businessLayer.addNewContact(Convert.ToInt32(_PasseduserID), txtName.Text, txtSurname.Text, txtPhoneWork.Text, txtPhoneHome.Text, txtCell.Text, txtWebPage.Text, txtEmail.Text, txtFax.Text, txtStreet.Text, txtCity.Text, txtCode.Text, catagory);
                     // Fields are cleared only after the business layer call returns, so a save
                     // that throws keeps the typed values.
                     clearTextBoxes(); 
@@ -71,7 +71,7 @@ namespace QuickPhoneBook
                 //BUSINESS LAYER METHOD FOR ADDING NEW CONTACT
                 DataAccesLayer.BusinessLayer _businessLayer = new DataAccesLayer.BusinessLayer();
                 //Insert new contact
-                _businessLayer.addNewContact(Convert.ToInt32(_PasseduserID), txtName.Text, txtSurname.Text, txtPhoneWork.Text, txtPhoneHome.Text, txtCell.Text, txtEmail.Text, txtFax.Text, txtWebPage.Text, txtStreet.Text, txtCity.Text, txtCode.Text, catagory);
+                _businessLayer.addNewContact(Convert.ToInt32(_PasseduserID), txtName.Text, txtSurname.Text, txtPhoneWork.Text, txtPhoneHome.Text, txtCell.Text, txtWebPage.Text, txtEmail.Text, txtFax.Text, txtStreet.Text, txtCity.Text, txtCode.Text, catagory);
                 clearTextBoxes();
                 System.Windows.MessageBox.Show("Contact saved successfully", "Quickphonebook:Information", MessageBoxButton.OK, MessageBoxImage.Asterisk);
 

@@ -236,7 +236,7 @@ namespace QuickPhonebook
             }
             else
             {
-                Process.Start(txtWeb.Text);
+                Process.Start(new ProcessStartInfo(txtWeb.Text) { UseShellExecute = true });
             }
         }
 
