@@ -288,8 +288,6 @@ namespace QuickPhonebook
         {
             string cat = string.Empty;
                 
-            // If no button has been clicked yet, none is default and typing does not filter
-            // anything.
             if (btnAll.IsDefault == true)
             {
                 try
