@@ -306,12 +306,13 @@ namespace DataAccesLayer
             }
         }
 
-        public DataTable getAllContacts()
+        public DataTable getAllContacts(int userID)
         {
             using (OleDbConnection con = new OleDbConnection(connString))
             {
                 OleDbCommand command = new OleDbCommand("SELECT FName +' '+ LName AS " +
-                    "Fullname ,PhoneH,PhoneW,Cell,Email,Fax,Webpage,StreetAdd,City,Code,RecNumber FROM tbl_Contact", con);
+                    "Fullname ,PhoneH,PhoneW,Cell,Email,Fax,Webpage,StreetAdd,City,Code,RecNumber FROM tbl_Contact WHERE userID = @userID", con);
+                command.Parameters.AddWithValue("@userID", userID);
                 DataTable dt = new DataTable();
                 OleDbDataAdapter da = new OleDbDataAdapter(command);
                 da.SelectCommand = command;
@@ -321,7 +322,7 @@ namespace DataAccesLayer
             }
         }
 
-        public clsContact getContacts(string fullname)
+        public clsContact getContacts(int userID, string fullname)
         {
             using (OleDbConnection con = new OleDbConnection(connString))
             {
@@ -329,14 +330,19 @@ namespace DataAccesLayer
 
                 OleDbCommand command = new OleDbCommand();
                 string cmd = "SELECT  FName,LName,PhoneH,PhoneW,Cell,Email,Fax,Webpage,StreetAdd,City,Code" +
-                             " FROM tbl_Contact WHERE FName +' '+ LName = @fullname";
+                             " FROM tbl_Contact WHERE FName +' '+ LName = @fullname AND userID = @userID";
                
                     command = new OleDbCommand(cmd, con);
                 command.Parameters.AddWithValue("@fullname", fullname ?? string.Empty);
+                command.Parameters.AddWithValue("@userID", userID);
                 
                 OleDbDataReader reader = command.ExecuteReader(CommandBehavior.SingleRow);
 
-                reader.Read();
+                if (!reader.Read())
+                {
+                    reader.Close();
+                    return null;
+                }
 
                 clsContact _contact = new clsContact(Convert.ToString(reader["FName"]), Convert.ToString(reader["LName"]),
                                    Convert.ToString(reader["PhoneH"]),
@@ -354,7 +360,7 @@ namespace DataAccesLayer
                     return _contact;
             }
         }
-        public ArrayList getUserContactsBySearching(string fname)
+        public ArrayList getUserContactsBySearching(int userID, string fname)
         {
             using (OleDbConnection con = new OleDbConnection(connString))
             {
@@ -362,14 +368,15 @@ namespace DataAccesLayer
                 //connection open.........
 
                 OleDbCommand command = new OleDbCommand();
-                string cmd = "SELECT  FName+ ' ' +LName AS FName,RecNumber FROM tbl_Contact WHERE FName LIKE @fname ORDER BY FName";
+                string cmd = "SELECT  FName+ ' ' +LName AS FullName,RecNumber FROM tbl_Contact WHERE FName LIKE @fname AND userID = @userID ORDER BY FName";
                 command = new OleDbCommand(cmd, con);
                 command.Parameters.AddWithValue("@fname", fname + "%");
+                command.Parameters.AddWithValue("@userID", userID);
                 OleDbDataReader reader = command.ExecuteReader();
                 ArrayList allContacts = new ArrayList();
                 while (reader.Read())
                 {
-                    allContacts.Add(Convert.ToString(reader["FName"]));
+                    allContacts.Add(Convert.ToString(reader["FullName"]));
                 }
                 reader.Close();
                 return allContacts;

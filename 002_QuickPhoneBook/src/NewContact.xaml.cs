@@ -83,7 +83,7 @@ namespace QuickPhoneBook
         private void btnAddNew_Click(object sender, RoutedEventArgs e)
         {
 
-            // Any exception thrown while saving ends the click with no message and leaves the
+            // Any exception thrown while saving ends the click with its message and leaves the
             // fields filled. For example, Convert.ToInt32 throws on a user ID that is not a
             // number.
             try
@@ -113,7 +113,10 @@ namespace QuickPhoneBook
                 }
 
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Quickphonebook:Error", MessageBoxButton.OK, MessageBoxImage.Error);
+            }
                 
         }
 

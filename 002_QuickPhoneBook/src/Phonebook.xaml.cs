@@ -23,7 +23,7 @@ namespace QuickPhonebook
 
         /// <summary>
         /// userID must hold an integer string, because every contact query converts it with
-        /// Convert.ToInt32 and a bad value is swallowed, leaving the list empty.
+        /// Convert.ToInt32 and a bad value is shown as an error, leaving the list empty.
         /// </summary>
         public Phonebook( string userID)
         {
@@ -37,7 +37,7 @@ namespace QuickPhonebook
 
         /// <summary>
         /// Fills the list with every contact of the signed-in user, whatever the category. Any
-        /// failure, including a non-numeric user ID, is ignored and the list keeps its old items.
+        /// failure, including a non-numeric user ID, is shown and the list keeps its old items.
         /// </summary>
         private void loadcontacts()
         {
@@ -47,9 +47,9 @@ namespace QuickPhonebook
                 arrContacts = bl.getUserContacts(Convert.ToInt32(_PasseduserID));
                 lstNames.ItemsSource = arrContacts;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                MessageBox.Show(ex.Message, "Quickphonebook:Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
@@ -74,16 +74,16 @@ namespace QuickPhonebook
         }
 
         /// <summary>
-        /// Details are looked up by matching the selected name against Fullname in all contacts,
-        /// not only this user's. If two rows share a name, each match overwrites the boxes and the
-        /// last one wins.
+        /// Details are looked up by matching the selected name against Fullname in this user's
+        /// contacts. If two rows share a name, each match overwrites the boxes and the last one
+        /// wins.
         /// </summary>
         private void lstNames_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             try
             {
                 BusinessLayer bl = new BusinessLayer();
-                DataTable dtResult = bl.getAllContacts();
+                DataTable dtResult = bl.getAllContacts(Convert.ToInt32(_PasseduserID));
                 bool isFound = false;
 
                 foreach (DataRow row in dtResult.Rows)
@@ -146,14 +146,16 @@ namespace QuickPhonebook
                 try
                 {
                     BusinessLayer bl = new BusinessLayer();
-                    DataTable dtResult = bl.getAllContacts();
+                    DataTable dtResult = bl.getAllContacts(Convert.ToInt32(_PasseduserID));
+                    string fullname = lstNames.SelectedValue.ToString();
 
                     foreach (DataRow row in dtResult.Rows)
                     {
-                        // Every row whose Fullname equals the selected name is updated with the
-                        // same box values, and the list is reloaded and the message shown once per
-                        // match.
-                        if (lstNames.SelectedValue.ToString() == row["Fullname"].ToString())
+                        // Every row of this user's whose Fullname equals the selected name is
+                        // updated with the same box values, and the list is reloaded and the
+                        // message shown once per match. The name is read before the loop, because
+                        // the reload clears the selection.
+                        if (fullname == row["Fullname"].ToString())
                         {
                             int RecNum = Convert.ToInt32(row["RecNumber"].ToString());
 
@@ -191,14 +193,15 @@ namespace QuickPhonebook
                     try
                     {
                         BusinessLayer bl = new BusinessLayer();
-                        DataTable dtResult = bl.getAllContacts();
+                        DataTable dtResult = bl.getAllContacts(Convert.ToInt32(_PasseduserID));
+                        string fullname = lstNames.SelectedValue.ToString();
 
                         foreach (DataRow row in dtResult.Rows)
                         {
-                            // All rows with the selected name are deleted. loadcontacts inside the
-                            // loop resets the list, so after the first match SelectedValue may be
-                            // null and the resulting exception ends the loop silently.
-                            if (lstNames.SelectedValue.ToString() == row["Fullname"].ToString())
+                            // All of this user's rows with the selected name are deleted. The name
+                            // is read before the loop, because loadcontacts inside it resets the
+                            // list and the selection.
+                            if (fullname == row["Fullname"].ToString())
                             {
                                 int RecNum = Convert.ToInt32(row["RecNumber"].ToString());
                                 bl = new BusinessLayer();
@@ -212,9 +215,9 @@ namespace QuickPhonebook
                         }
 
                     }
-                    catch (Exception)
+                    catch (Exception ex)
                     {
-
+                        MessageBox.Show(ex.Message, "Quickphonebook:Error", MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                 }
 
@@ -252,9 +255,9 @@ namespace QuickPhonebook
                 arrContacts = bl.getUserContactsCAT(Convert.ToInt32(_PasseduserID), cat);
                 lstNames.ItemsSource = arrContacts;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "Quickphonebook:Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
@@ -272,17 +275,16 @@ namespace QuickPhonebook
                 arrContacts = bl.getUserContactsCATandName(Convert.ToInt32(_PasseduserID), cat, txtSearch.Text);
                 lstNames.ItemsSource = arrContacts;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message, "Quickphonebook:Error", MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
         }
 
         /// <summary>
-        /// The active filter is tracked through IsDefault on the four buttons. The "all" branch
-        /// searches without the user ID, unlike the category branches. At most one branch should
-        /// run, because each click handler sets exactly one button as default.
+        /// The active filter is tracked through IsDefault on the four buttons. At most one branch
+        /// should run, because each click handler sets exactly one button as default.
         /// </summary>
         private void txtSearch_TextChanged_1(object sender, TextChangedEventArgs e)
         {
@@ -294,12 +296,12 @@ namespace QuickPhonebook
                 {
                     clearTextBoxes();
                     ArrayList arrContacts = new ArrayList();
-                    arrContacts = bl.getUserContactsBySearching(txtSearch.Text);
+                    arrContacts = bl.getUserContactsBySearching(Convert.ToInt32(_PasseduserID), txtSearch.Text);
                     lstNames.ItemsSource = arrContacts;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
-
+                    MessageBox.Show(ex.Message, "Quickphonebook:Error", MessageBoxButton.OK, MessageBoxImage.Error);
                 }
             }
 
@@ -398,8 +400,8 @@ namespace QuickPhonebook
         private void btnAll_Click(object sender, RoutedEventArgs e)
         {
             clearTextBoxes();
-            // Unlike the category buttons, this reloads through loadcontacts, so exceptions are
-            // ignored there as well.
+            // Unlike the category buttons, this reloads through loadcontacts, which also shows
+            // any failure.
             btnAll.IsDefault  = true;
             btnFriends.IsDefault = false;
             btnFamily.IsDefault = false;

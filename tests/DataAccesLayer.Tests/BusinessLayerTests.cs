@@ -31,7 +31,7 @@ namespace DataAccesLayer.Tests
 
         private int recordNumber(string fullname)
         {
-            return bl.getAllContacts().Rows.Cast<DataRow>().Where(row => row["Fullname"].ToString() == fullname)
+            return bl.getAllContacts(1).Rows.Cast<DataRow>().Where(row => row["Fullname"].ToString() == fullname)
                      .Select(row => System.Convert.ToInt32(row["RecNumber"])).Single();
         }
 
@@ -59,6 +59,7 @@ namespace DataAccesLayer.Tests
             addContact(1, "Anele", "Khumalo", "Business");
 
             Assert.Equal(new[] { "Anele Khumalo", "Zanele Dube" }, bl.getUserContacts(1).Cast<string>());
+            Assert.Equal(new[] { "Zanele Dube", "Anele Khumalo" }, bl.getAllContacts(1).Rows.Cast<DataRow>().Select(row => row["Fullname"].ToString()));
         }
 
         [Fact]
@@ -66,11 +67,11 @@ namespace DataAccesLayer.Tests
         {
             bl.addNewContact(1, "Anele", "Khumalo", "work", "home", "cell", "web", "email", "fax", "street", "city", "code", "Friends");
 
-            DataRow row = bl.getAllContacts().Rows.Cast<DataRow>().Single();
+            DataRow row = bl.getAllContacts(1).Rows.Cast<DataRow>().Single();
             Assert.Equal(new[] { "Anele Khumalo", "home", "work", "cell", "email", "fax", "web", "street", "city", "code" },
                          new[] { "Fullname", "PhoneH", "PhoneW", "Cell", "Email", "Fax", "Webpage", "StreetAdd", "City", "Code" }.Select(column => row[column].ToString()));
             Assert.Equal(new[] { "Anele", "Khumalo", "home", "work", "cell", "email", "fax", "web", "street", "city", "code" },
-                         contactDetails(bl.getContacts("Anele Khumalo")));
+                         contactDetails(bl.getContacts(1, "Anele Khumalo")));
             Assert.Equal(new[] { "Anele Khumalo" }, bl.getUserContactsCAT(1, "Friends").Cast<string>());
         }
 
@@ -83,8 +84,9 @@ namespace DataAccesLayer.Tests
             bl.updateContact(recordNumber("Anele Khumalo"), "work", "home", "cell", "web", "email", "fax", "street", "city", null);
 
             Assert.Equal(new[] { "Anele", "Khumalo", "home", "work", "cell", "email", "fax", "web", "street", "city", "" },
-                         contactDetails(bl.getContacts("Anele Khumalo")));
-            Assert.Equal("021 555", bl.getContacts("Zanele Dube").PhoneW);
+                         contactDetails(bl.getContacts(1, "Anele Khumalo")));
+            Assert.Equal("021 555", bl.getContacts(1, "Zanele Dube").PhoneW);
+            Assert.Null(bl.getContacts(1, "Nobody Here"));
         }
 
         [Fact]
@@ -107,7 +109,7 @@ namespace DataAccesLayer.Tests
             addContact(2, "Anita", "Smit", "Family");
 
             Assert.Equal(new[] { "Anele Khumalo", "Zanele Dube" }, bl.getUserContactsCAT(1, "Family").Cast<string>());
-            Assert.Equal(new[] { "Anele Khumalo" }, bl.getUserContactsBySearching("Ane").Cast<string>());
+            Assert.Equal(new[] { "Andile Zulu", "Anele Khumalo" }, bl.getUserContactsBySearching(1, "An").Cast<string>());
             Assert.Equal(new[] { "Anele Khumalo" }, bl.getUserContactsCATandName(1, "Family", "An").Cast<string>());
         }
 
