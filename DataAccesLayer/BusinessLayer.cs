@@ -264,12 +264,12 @@ namespace DataAccesLayer
         {
             using (OleDbConnection con = new OleDbConnection(connString))
             {              
-                string SQLUpdate = "DELETE FROM tbl_Contact WHERE RecNumber= " + recNr;
+                string SQLDelete = "DELETE FROM tbl_Contact WHERE RecNumber= " + recNr;
                 try
                 {
                     con.Open();
                     OleDbCommand command = new OleDbCommand();
-                    command.CommandText = SQLUpdate;
+                    command.CommandText = SQLDelete;
                     command.Connection = con;
                     int numRows = command.ExecuteNonQuery();
                 }
