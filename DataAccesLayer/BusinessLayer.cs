@@ -247,7 +247,7 @@ namespace DataAccesLayer
                     command.Parameters.AddWithValue("@streetAdd", streetAdd ?? string.Empty);
                     command.Parameters.AddWithValue("@city", city ?? string.Empty);
                     command.Parameters.AddWithValue("@code", code ?? string.Empty);
-                    int numRows =command.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
                 }
                 catch (Exception ex)
                 {
@@ -271,7 +271,7 @@ namespace DataAccesLayer
                     OleDbCommand command = new OleDbCommand();
                     command.CommandText = SQLDelete;
                     command.Connection = con;
-                    int numRows = command.ExecuteNonQuery();
+                    command.ExecuteNonQuery();
                 }
                 catch (Exception ex)
                 {
@@ -292,9 +292,8 @@ namespace DataAccesLayer
                 con.Open();
                 //connection open.........
 
-                OleDbCommand command = new OleDbCommand();
                 string cmd = "SELECT  FName +' '+LName AS FullName,RecNumber FROM tbl_Contact WHERE userID = "+userID+" ORDER BY FName";
-                    command = new OleDbCommand(cmd, con);
+                OleDbCommand command = new OleDbCommand(cmd, con);
                 OleDbDataReader reader = command.ExecuteReader();
                 ArrayList allContacts = new ArrayList();
                 while (reader.Read())
@@ -328,11 +327,10 @@ namespace DataAccesLayer
             {
                 con.Open();
 
-                OleDbCommand command = new OleDbCommand();
                 string cmd = "SELECT  FName,LName,PhoneH,PhoneW,Cell,Email,Fax,Webpage,StreetAdd,City,Code" +
                              " FROM tbl_Contact WHERE FName +' '+ LName = @fullname AND userID = @userID";
                
-                    command = new OleDbCommand(cmd, con);
+                OleDbCommand command = new OleDbCommand(cmd, con);
                 command.Parameters.AddWithValue("@fullname", fullname ?? string.Empty);
                 command.Parameters.AddWithValue("@userID", userID);
                 
@@ -367,9 +365,8 @@ namespace DataAccesLayer
                 con.Open();
                 //connection open.........
 
-                OleDbCommand command = new OleDbCommand();
                 string cmd = "SELECT  FName+ ' ' +LName AS FullName,RecNumber FROM tbl_Contact WHERE FName LIKE @fname AND userID = @userID ORDER BY FName";
-                command = new OleDbCommand(cmd, con);
+                OleDbCommand command = new OleDbCommand(cmd, con);
                 command.Parameters.AddWithValue("@fname", fname + "%");
                 command.Parameters.AddWithValue("@userID", userID);
                 OleDbDataReader reader = command.ExecuteReader();
@@ -389,9 +386,8 @@ namespace DataAccesLayer
                 con.Open();
                 //connection open.........
 
-                OleDbCommand command = new OleDbCommand();
                 string cmd = "SELECT  FName +' '+LName AS FullName,RecNumber FROM tbl_Contact WHERE Catagory=@catagory AND userID= "+ userID+" ORDER BY FName";
-                command = new OleDbCommand(cmd, con);
+                OleDbCommand command = new OleDbCommand(cmd, con);
                 command.Parameters.AddWithValue("@catagory", catagory ?? string.Empty);
                 OleDbDataReader reader = command.ExecuteReader();
                 ArrayList allContacts = new ArrayList();
@@ -411,9 +407,8 @@ namespace DataAccesLayer
                 con.Open();
                 //connection open.........
 
-                OleDbCommand command = new OleDbCommand();
                 string cmd = "SELECT  FName +' '+LName AS FullName,RecNumber FROM tbl_Contact WHERE FName LIKE @name AND Catagory=@catagory AND userID= "+ userID;
-                command = new OleDbCommand(cmd, con);
+                OleDbCommand command = new OleDbCommand(cmd, con);
                 command.Parameters.AddWithValue("@name", name + "%");
                 command.Parameters.AddWithValue("@catagory", catagory ?? string.Empty);
                 OleDbDataReader reader = command.ExecuteReader();
