@@ -159,7 +159,6 @@ namespace QuickPhonebook
                         {
                             int RecNum = Convert.ToInt32(row["RecNumber"].ToString());
 
-                            bl = new BusinessLayer();
                             // Only the phone, web, e-mail, fax and address fields are passed; an
                             // edited name in txtFullname is not saved.
                             bl.updateContact(RecNum, txtPhoneW.Text, txtPhoneH.Text, txtCell.Text, txtWeb.Text, txtemail.Text, txtFax.Text, txtStreet.Text, txtCity.Text, txtCode.Text);
@@ -204,7 +203,6 @@ namespace QuickPhonebook
                             if (fullname == row["Fullname"].ToString())
                             {
                                 int RecNum = Convert.ToInt32(row["RecNumber"].ToString());
-                                bl = new BusinessLayer();
                                 bl.deleteContact(RecNum);
 
                                 loadcontacts();

@@ -109,7 +109,6 @@ namespace QuickPhoneBook
                 }
                 if (boolID == false)
                 {
-                    bl = new BusinessLayer();
                     // The profile is saved first and the credentials second, keyed by first name.
                     // If the second call fails, the profile stays without credentials and the
                     // exception is not caught here.
