@@ -187,7 +187,7 @@ namespace DataAccesLayer
                     command.Parameters.Add(new OleDbParameter("@code", code));
                     command.Parameters["@code"].Value = code;
 
-                    command.Parameters.Add(new OleDbParameter("@Catagory", code));
+                    command.Parameters.Add(new OleDbParameter("@Catagory", catagory));
                     command.Parameters["@Catagory"].Value = catagory;
 
                     //open connection
